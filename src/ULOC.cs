@@ -67,7 +67,7 @@ namespace components {
 	[Component(Name = "ULOC", Description = "Common Arguments:\n"
 	                                        + "--by-file Report results for every source file encountered.\n"
 	                                        + "--by-file-by-lang Report results for every source file encountered\n"
-	                                        + "in addition to reporting by language."
+	                                        + "in addition to reporting by language.\n"
 	                                        + "--csv Write the results as comma separated values.\n"
 	                                        + "--report-file=<file> Write the results to <file> instead of STDOUT.\n"
 	                                        + "--quiet Suppress all information messages except for\n"
@@ -85,7 +85,7 @@ namespace components {
 	public class ULOC : BaseComponent {
 		public virtual string callCommandLine() {
 			var output = "";
-			string programName = "C:\\cloc.exe";
+			string programName = Config.getOS().StartsWith("win") ? "C:\\cloc.exe" : "cloc";
 			string arguments = "--xml --by-file --quiet";
 			string filePath = this.config.getInspectionFile().Absolute;
 
