@@ -139,13 +139,13 @@ namespace components {
 			// Configuration holds the same Config instance that callCommandLine reads, so settings
 			// made in the tool reach the command line.
 			this.config = new Config();
-			this.Configuration = (java.lang.Object) this.config;
+			this.Configuration = this.config;
 		}
 
 		public override void Compute() {
 			ComponentLogger componentLogger = this.Logger;
 			componentLogger.Info("Initialized");
-			string str = (string) null;
+			string str = null;
 			try {
 				componentLogger.Info("Attempt callCommandLine");
 				str = this.callCommandLine();
@@ -162,7 +162,7 @@ namespace components {
 
 			// The value is stored on every run. If an IOException or InterruptedException escapes,
 			// str is still null and null is what gets stored.
-			this.Workspace.Store("uLoC", (object) str);
+			this.Workspace.Store("uLoC", str);
 		}
 
 		private readonly Config config;
