@@ -143,26 +143,25 @@ namespace components {
 		}
 
 		public override void Compute() {
-			ComponentLogger componentLogger = this.Logger;
-			componentLogger.Info("Initialized");
-			string str = null;
+			this.Logger.Info("Initialized");
+			string output = null;
 			try {
-				componentLogger.Info("Attempt callCommandLine");
-				str = this.callCommandLine();
-				componentLogger.Info("Called callCommandLine");
+				this.Logger.Info("Attempt callCommandLine");
+				output = this.callCommandLine();
+				this.Logger.Info("Called callCommandLine");
 			}
 			catch
 			(java.lang.InterruptedException ex) {
-				componentLogger.Info(java.lang.Throwable.instancehelper_toString(ex));
+				this.Logger.Info(java.lang.Throwable.instancehelper_toString(ex));
 			}
 			catch
 			(java.io.IOException ex) {
-				componentLogger.Info(java.lang.Throwable.instancehelper_toString(ex));
+				this.Logger.Info(java.lang.Throwable.instancehelper_toString(ex));
 			}
 
 			// The value is stored on every run. If an IOException or InterruptedException escapes,
-			// str is still null and null is what gets stored.
-			this.Workspace.Store("uLoC", str);
+			// output is still null and null is what gets stored.
+			this.Workspace.Store("uLoC", output);
 		}
 
 		private readonly Config config;
